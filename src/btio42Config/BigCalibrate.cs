@@ -1,0 +1,255 @@
+using System;
+using System.Windows.Forms;
+
+namespace btio42Config
+{
+    public partial class BigCalibrate : Form
+    {
+        /// <summary>
+        /// Static, so every BigCalibrate window shares one polling switch, and closing or leaving
+        /// any of them stops it for all.
+        /// </summary>
+        static int running = 0;
+
+        StickData sdata;
+
+        public BigCalibrate()
+        {
+            
+            InitializeComponent();
+            sdata = StickData.Get();
+            // Clearing appFlags leaves Scan Mode unchecked until the device replies with its
+            // settings.
+            sdata.appFlags = 0;
+        }
+        private void PeriodTimer_Tick(object sender, EventArgs e)
+        {
+            // PeriodTimer is enabled from creation and ticks every 6 ms. The settings block below
+            // runs on every tick, even when polling is off.
+            if (running != 0)
+            {
+                int w;
+                w = sdata.wAnalog1;
+                tbAna1.Text = w.ToString();
+                w = sdata.wAnalog2;
+                tbAna2.Text = w.ToString();
+                w = sdata.wAnalog3;
+                tbAna3.Text = w.ToString();
+                w = sdata.wAnalog4;
+                tbAna4.Text = w.ToString();
+                w = sdata.wAnalog5;
+                tbAna5.Text = w.ToString();
+                w = sdata.wAnalog6;
+                tbAna6.Text = w.ToString();
+                w = sdata.wAnalog7;
+                tbAna7.Text = w.ToString();
+                w = sdata.wAnalog8;
+                tbAna8.Text = w.ToString();
+
+                // The request is re-armed after each display pass, so readings keep arriving for
+                // as long as running stays set.
+                if (running != 0)
+                {
+                    sdata.userState = 31;
+                    sdata.trigger = 1;
+                }
+            }
+            StickData ss = sdata;
+            // updateParams is set outside this form. Clearing it at the end makes each reply fill
+            // the fields only once, so the user can edit them afterwards.
+            if (ss.updateParams != 0)
+            {
+                int w;
+                w = ss.blightVal;
+                this.tbBlight.Text = w.ToString();
+
+                w = ss.firmwareVersion;
+                // The number is appended as text, so a firmwareVersion of 5 shows as "2.05".
+                this.tbFirmwareVersion.Text = "2.0" + w.ToString();
+
+                // Only bit 0 of appFlags drives the Scan Mode box.
+                if ( (ss.appFlags & 0x01) != 0)
+                {
+                    cbScanMode.Checked = true;
+                }
+                else
+                {
+                    cbScanMode.Checked = false;
+                }
+
+                ss.updateParams = 0;
+
+
+            }
+        }
+
+        private void cbBigRun_CheckedChanged(object sender, EventArgs e)
+        {
+            if (cbBigRun.Checked == true)
+            {
+                running = 1;
+
+                sdata.userState = 31;
+                sdata.trigger = 1;
+            }
+            else
+            {
+                running = 0;
+            }
+        }
+        /// <summary>
+        /// chan is zero based, 0..7, matching buttons 1..8.
+        /// </summary>
+        public void Call1Range(int chan)
+        {
+            // Unchecking fires cbBigRun_CheckedChanged, which clears running, so this window stops
+            // issuing requests while the modeless dialog is open.
+            cbBigRun.Checked = false;
+            Calib1Range dlg = new Calib1Range();
+            dlg.SetChannel(chan);
+            dlg.Show(this);
+           
+        }
+
+        public void CallCentZero(int chan)
+        {
+            cbBigRun.Checked = false;
+            CalibCenterZero dlg = new CalibCenterZero();
+            dlg.SetChannel(chan);
+            dlg.Show(this);
+        }
+
+        private void bt1Range1_Click(object sender, EventArgs e)
+        {
+            this.Call1Range( 0 );
+        }
+
+        private void bt1Range2_Click(object sender, EventArgs e)
+        {
+            this.Call1Range(1);
+        }
+
+        private void bt1Range3_Click(object sender, EventArgs e)
+        {
+            this.Call1Range(2);
+        }
+
+        private void bt1Range4_Click(object sender, EventArgs e)
+        {
+            this.Call1Range(3);
+        }
+
+        private void bt1Range5_Click(object sender, EventArgs e)
+        {
+            this.Call1Range(4);
+        }
+
+        private void bt1Range6_Click(object sender, EventArgs e)
+        {
+            this.Call1Range(5);
+        }
+
+        private void bt1Range7_Click(object sender, EventArgs e)
+        {
+            this.Call1Range(6);
+        }
+
+        private void bt1Range8_Click(object sender, EventArgs e)
+        {
+            this.Call1Range(7);
+        }
+
+        private void btCZero1_Click(object sender, EventArgs e)
+        {
+            CallCentZero(0);
+        }
+
+        private void btCZero2_Click(object sender, EventArgs e)
+        {
+            CallCentZero(1);
+        }
+
+        private void btCZero3_Click(object sender, EventArgs e)
+        {
+            CallCentZero(2);
+        }
+
+        private void btCZero4_Click(object sender, EventArgs e)
+        {
+            CallCentZero(3);
+        }
+
+        private void btCZero5_Click(object sender, EventArgs e)
+        {
+            CallCentZero(4);
+        }
+
+        private void btCZero6_Click(object sender, EventArgs e)
+        {
+            CallCentZero(5);
+        }
+
+        private void btCZero7_Click(object sender, EventArgs e)
+        {
+            CallCentZero(6);
+        }
+
+        private void btCZero8_Click(object sender, EventArgs e)
+        {
+            CallCentZero(7);
+        }
+
+
+
+        private void BigCalibrate_Load(object sender, EventArgs e)
+        {
+
+        }
+
+        private void BigCalibrate_Load_1(object sender, EventArgs e)
+        {
+
+        }
+
+        private void BigCalibrate_Shown(object sender, EventArgs e)
+        {
+            
+        }
+
+        private void BigCalibrate_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            running = 0;
+            
+        }
+
+        private void BigCalibrate_Activated(object sender, EventArgs e)
+        {
+            // FormsState is 1 only while this window is active.
+            sdata.FormsState = 1;
+            
+        }
+
+        private void BigCalibrate_Deactivate(object sender, EventArgs e)
+        {
+            
+            running = 0;
+            
+            sdata.FormsState = 0;
+            
+        }
+
+        private void BT_GET_PARAMS_Click(object sender, EventArgs e)
+        {
+            // Polling must stop first, or the next tick would overwrite userState 40 with 31
+            // before the request is taken.
+            cbBigRun.Checked = false;
+            sdata.userState = 40;
+            sdata.trigger = 1;
+            // done is cleared so completion of this request can be detected.
+            sdata.done = 0;
+        }
+
+   
+
+    }
+}

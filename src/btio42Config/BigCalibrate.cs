@@ -249,6 +249,10 @@ namespace btio42Config
             sdata.done = 0;
         }
 
+        private void BT_APPLY_Click(object sender, EventArgs e)
+        {
+        }
+
    
 
     }

@@ -471,6 +471,10 @@ namespace btio42Config
 
         }
 
+        private void btApply_Click(object sender, EventArgs e)
+        {
+        }
+
         private void btSetMaximum_Click(object sender, EventArgs e)
         {
             this.cbRun.Checked = false;

@@ -4,6 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.IO;
+using System.Text;
+using System.Threading;
 using Microsoft.Win32.SafeHandles;
 
 using STICK_NAME_SPACE;
@@ -503,6 +505,134 @@ namespace btio42Config
             base.WndProc(ref m);
         } // WndProc()
 
+        /// <summary>
+        /// The one place that talks to the board: whenever a form sets sdata.trigger while the board
+        /// is attached, sdata.userState is sent as the board's command, the reply fills sdata, then
+        /// trigger is cleared and done set.
+        /// </summary>
+        private void ReadWriteThread_DoWork(object sender, DoWorkEventArgs e)
+        {
+            byte[] outReport = new byte[65];
+            byte[] inReport = new byte[65];
+            while (!IsDisposed) // forever_loop
+            {
+                if (sdata.trigger == 0 || AttachedState != 1)
+                {
+                    Thread.Sleep(1);
+                    continue;
+                }
+                ServeRequest(sdata.userState, outReport, inReport);
+                sdata.trigger = 0;
+                sdata.done = 1;
+            }
+        } // ReadWriteThread_DoWork()
+
+        /// <summary>
+        /// Output report: report id 0, the command, then its data; 16-bit values high byte first.
+        /// </summary>
+        unsafe private void ServeRequest(int command, byte[] outReport, byte[] inReport)
+        {
+            Array.Clear(outReport, 0, outReport.Length);
+            outReport[1] = (byte)command;
+            fixed (byte* o = outReport, i = inReport)
+            {
+                switch (command)
+                {
+                    case 6: // identification string, at most 32 characters
+                        Encoding.ASCII.GetBytes(sdata.identString, 0, Math.Min(32, sdata.identString.Length), outReport, 2);
+                        break;
+                    case 9:
+                        UpdateFirmware(outReport, inReport);
+                        return;
+                    case 10: int2byte(sdata.iNewPID, o + 2); break;
+                    case 11: o[2] = (byte)gbValToStick; break;
+                    case 41: o[2] = (byte)sdata.blightVal; o[3] = (byte)sdata.appFlags; break;
+                    case 0x21:
+                    case 0x24: o[2] = (byte)sdata.c_get_channel; break;
+                    case 0x22:
+                        o[2] = (byte)sdata.c_channel;
+                        int2byte(sdata.c_minimum, o + 3);
+                        int2byte(sdata.c_dbLow, o + 5);
+                        int2byte(sdata.c_dbHigh, o + 7);
+                        int2byte(sdata.c_maximum, o + 9);
+                        o[11] = (byte)sdata.c_flags;
+                        break;
+                }
+                if (!Transfer(outReport, inReport))
+                    return;
+                switch (command)
+                {
+                    case 12:
+                        sdata.usbMode = i[2];
+                        sdata.identString = Encoding.ASCII.GetString(inReport, 3, 32).TrimEnd('\0');
+                        gbFirst = 1;
+                        break;
+                    case 31:
+                        sdata.wAnalog1 = bytes2int(i + 2);
+                        sdata.wAnalog2 = bytes2int(i + 4);
+                        sdata.wAnalog3 = bytes2int(i + 6);
+                        sdata.wAnalog4 = bytes2int(i + 8);
+                        sdata.wAnalog5 = bytes2int(i + 10);
+                        sdata.wAnalog6 = bytes2int(i + 12);
+                        sdata.wAnalog7 = bytes2int(i + 14);
+                        sdata.wAnalog8 = bytes2int(i + 16);
+                        break;
+                    case 40:
+                        sdata.blightVal = i[2];
+                        sdata.firmwareVersion = i[3];
+                        sdata.appFlags = i[4];
+                        sdata.updateParams = 1;
+                        break;
+                    case 0x21:
+                        sdata.c_minimum = bytes2int(i + 6);
+                        sdata.c_dbLow = bytes2int(i + 8);
+                        sdata.c_dbHigh = bytes2int(i + 10);
+                        sdata.c_maximum = bytes2int(i + 12);
+                        sdata.c_flags = i[14];
+                        sdata.c_raw = bytes2int(i + 2);
+                        sdata.c_scale = bytes2int(i + 4);
+                        break;
+                    case 0x24:
+                        sdata.c_raw = bytes2int(i + 2);
+                        sdata.c_scale = bytes2int(i + 4);
+                        break;
+                }
+            }
+        } // ServeRequest()
+
+        private bool Transfer(byte[] outReport, byte[] inReport)
+        {
+            int count;
+            return Win32.WriteFile(myDeviceObject, outReport, outReport.Length, out count, IntPtr.Zero)
+                && Win32.ReadFile(myDeviceObject2, inReport, inReport.Length, out count, IntPtr.Zero);
+        } // Transfer()
+
+        /// <summary>
+        /// Request 9: erase (data 0), then each record of fileName in pieces of at most 60
+        /// characters (data 1, or 2 for a record's last piece, then the length and the text).
+        /// </summary>
+        private void UpdateFirmware(byte[] outReport, byte[] inReport)
+        {
+            OpenRecords();
+            outReport[2] = 0;
+            Transfer(outReport, inReport);
+            while (aborter == 0 && GetNextRecord(ref record) != 0)
+            {
+                for (int at = 0; at < record.Length; at += 60)
+                {
+                    int count = Math.Min(60, record.Length - at);
+                    Array.Clear(outReport, 2, outReport.Length - 2);
+                    outReport[2] = (byte)(at + count < record.Length ? 1 : 2);
+                    outReport[3] = (byte)count;
+                    Encoding.ASCII.GetBytes(record, at, count, outReport, 4);
+                    Transfer(outReport, inReport);
+                }
+                gbProgress = Math.Min(gbProgress + record.Length, progLength);
+            }
+            gbProgress = aborter != 0 ? 1 : progLength;
+            CloseRecords();
+        } // UpdateFirmware()
+
         private void FormUpdateTimer_Tick(object sender, EventArgs e)
         {
             // Order matters: the not-detected text is written second, so it wins whenever gbUSB is
@@ -666,6 +796,7 @@ namespace btio42Config
                     // overflow the cast to int.
                     int ilgth = (int)lgth;
                     progLength = ilgth;
+                    fileName = fileToDL;
                     progressFW.Maximum = ilgth;
                     // Minimum is 1 rather than 0, which fits the timer treating a gbProgress of 1
                     // as the reset value.
@@ -690,14 +821,26 @@ namespace btio42Config
             else
             {
                
-                    // Here trigger is raised before userState; a worker polling between the two
-                    // lines could act on the previous state.
-                    sdata.trigger = 1;
+                    sdata.identString = tbIdentString.Text;
                     sdata.userState = 6;
+                    sdata.trigger = 1;
                
 
             }
         } // butSend_Click()
+
+        private void butSetPID_Click(object sender, EventArgs e)
+        {
+            ushort newPID;
+            if (!ushort.TryParse(tbNewPID.Text, out newPID))
+                MessageBox.Show("A new PID (decimal, 0..65535) must be filled in");
+            else
+            {
+                sdata.iNewPID = newPID;
+                sdata.userState = 10;
+                sdata.trigger = 1;
+            }
+        } // butSetPID_Click()
 
         private void butAbortUpdate_Click(object sender, EventArgs e)
         {
@@ -754,16 +897,15 @@ namespace btio42Config
         private void btSaveAppType_Click(object sender, EventArgs e)
         {
 
-            // The worker is triggered before gbValToStick is chosen; if no mode button is checked,
-            // the previous value is sent.
-            sdata.trigger = 1;
-            sdata.userState = 11;
+            // If no mode button is checked, the previous value is sent.
                 if (rbCustomHID.Checked == true)
                     gbValToStick = 0;
                 if (rbGamePort.Checked == true)
                     gbValToStick = 1;
                 if (rbJoystick.Checked == true)
                     gbValToStick = 2;
+            sdata.userState = 11;
+            sdata.trigger = 1;
 
         } // btSaveAppType_Click()
 

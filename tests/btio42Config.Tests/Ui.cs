@@ -1,0 +1,91 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using btio42Config;
+using Xunit;
+
+namespace btio42Config.Tests
+{
+    /// <summary>Drives the real forms: finds their controls, clicks, and runs their timers.</summary>
+    static class Ui
+    {
+        public static MainForm Start()
+        {
+            MainForm main = new MainForm();
+            main.Show();
+            Pump(() => Text(main, "StatusBox_txtbx") != "");
+            return main;
+        }
+
+        /// <summary>Runs the message loop until the condition holds or 5 s have passed.</summary>
+        public static bool Pump(Func<bool> until)
+        {
+            DateTime end = DateTime.Now.AddSeconds(5);
+            while (!until() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(2);
+            }
+            return until();
+        }
+
+        public static T Get<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        public static string Text(Form form, string name)
+        {
+            return Get<Control>(form, name).Text;
+        }
+
+        public static void Type(Form form, string name, string text)
+        {
+            Get<Control>(form, name).Text = text;
+        }
+
+        public static void Click(Form form, string name)
+        {
+            Get<Button>(form, name).PerformClick();
+        }
+
+        public static void Tick(Form form, string name, bool check)
+        {
+            Get<CheckBox>(form, name).Checked = check;
+        }
+
+        /// <summary>Clicks the button and returns the text of the message box it shows, closing it.</summary>
+        public static string MessageOf(Form form, string button)
+        {
+            string shown = null;
+            System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 20 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                    box.Close();
+                }
+            };
+            closer.Start();
+            Click(form, button);
+            closer.Dispose();
+            return shown;
+        }
+
+        /// <summary>Waits until the worker has served the request that a click raised.</summary>
+        public static void Served()
+        {
+            Assert.True(Pump(() => StickData.Get().trigger == 0), "the request was not served");
+        }
+
+        public static T Opened<T>() where T : Form
+        {
+            T form = null;
+            Pump(() => (form = Application.OpenForms.OfType<T>().LastOrDefault()) != null);
+            return form;
+        }
+    }
+}

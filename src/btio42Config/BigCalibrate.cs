@@ -251,6 +251,22 @@ namespace btio42Config
 
         private void BT_APPLY_Click(object sender, EventArgs e)
         {
+            // Polling stops first, as for Get Parameter.
+            cbBigRun.Checked = false;
+            int blight;
+            if (!int.TryParse(tbBlight.Text, out blight))
+            {
+                MessageBox.Show("Backlight Brilliance must be a number 0..100");
+                return;
+            }
+            sdata.blightVal = blight;
+            if (cbScanMode.Checked)
+                sdata.appFlags |= 0x01;
+            else
+                sdata.appFlags &= ~0x01;
+            sdata.userState = 41;
+            sdata.trigger = 1;
+            sdata.done = 0;
         }
 
    

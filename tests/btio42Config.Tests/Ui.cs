@@ -19,10 +19,10 @@ namespace btio42Config.Tests
             return main;
         }
 
-        /// <summary>Runs the message loop until the condition holds or 5 s have passed.</summary>
-        public static bool Pump(Func<bool> until)
+        /// <summary>Runs the message loop until the condition holds or the seconds have passed.</summary>
+        public static bool Pump(Func<bool> until, double seconds = 5)
         {
-            DateTime end = DateTime.Now.AddSeconds(5);
+            DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!until() && DateTime.Now < end)
             {
                 Application.DoEvents();
@@ -81,11 +81,10 @@ namespace btio42Config.Tests
             Assert.True(Pump(() => StickData.Get().trigger == 0), "the request was not served");
         }
 
-        public static T Opened<T>() where T : Form
+        /// <summary>The newest window of that type that a click on the owner opened.</summary>
+        public static T Owned<T>(Form owner) where T : Form
         {
-            T form = null;
-            Pump(() => (form = Application.OpenForms.OfType<T>().LastOrDefault()) != null);
-            return form;
+            return owner.OwnedForms.OfType<T>().Last();
         }
     }
 }

@@ -471,8 +471,27 @@ namespace btio42Config
 
         }
 
+        /// <summary>
+        /// Sends the boxes, Raw (flag 1) and Reverse (flag 8) as this channel's calibration, with
+        /// the dead band bottom as last read.
+        /// </summary>
         private void btApply_Click(object sender, EventArgs e)
         {
+            this.cbRun.Checked = false;
+            int mint, dbt, maxt;
+            if (!int.TryParse(tbMinCounts.Text, out mint) || !int.TryParse(tbDBTopCounts.Text, out dbt) || !int.TryParse(tbMaxCounts.Text, out maxt))
+            {
+                MessageBox.Show("Minimum, Dead Band Top and Maximum Counts must be numbers");
+                return;
+            }
+            sdata.c_minimum = mint;
+            sdata.c_dbHigh = dbt;
+            sdata.c_maximum = maxt;
+            sdata.c_flags = (sdata.c_flags & ~0x09) | (ckRaw.Checked ? 1 : 0) | (ckReverse.Checked ? 8 : 0);
+            sdata.c_channel = calchan;
+            sdata.userState = 0x22;
+            sdata.trigger = 1;
+            sdata.done = 0;
         }
 
         private void btSetMaximum_Click(object sender, EventArgs e)

@@ -92,5 +92,84 @@ namespace btio42Config.Tests
                 Assert.Equal(0, StickData.Get().trigger);
             }
         }
+
+        /// <summary>Opens a channel's dialog (button 1..8) and waits for its stored settings.</summary>
+        static T Dialog<T>(BigCalibrate cal, string button) where T : Form
+        {
+            Ui.Click(cal, button);
+            T dlg = Ui.Owned<T>(cal);
+            Assert.True(Ui.Pump(() => Ui.Text(dlg, "tbRawCounts") != ""));
+            return dlg;
+        }
+
+        static string Settings(Form dlg, params string[] boxes)
+        {
+            return string.Join(" ", boxes.Select(box => Ui.Text(dlg, box)));
+        }
+
+        static readonly string[] OneRange = { "tbMinCounts", "tbDBTopCounts", "tbMaxCounts", "tbRawCounts" };
+
+        [Fact]
+        public void OneRangeShowsTheChannelsStoredSettings()
+        {
+            using (MainForm main = Ui.Start())
+            {
+                Calib1Range dlg = Dialog<Calib1Range>(Open(main), "bt1Range3");
+                Assert.Equal("0 20 1023 300", Settings(dlg, OneRange)); // the stand-in's defaults
+                Assert.Equal("285", Ui.Text(dlg, "tbOutput"));
+                Assert.False(Ui.Get<CheckBox>(dlg, "ckReverse").Checked);
+            }
+        }
+
+        [Fact]
+        public void OneRangeRunFollowsTheReadingAndSetMinimumCopiesIt()
+        {
+            using (MainForm main = Ui.Start())
+            {
+                Calib1Range dlg = Dialog<Calib1Range>(Open(main), "bt1Range4");
+                Ui.Tick(dlg, "cbRun", true);
+                File.WriteAllText(readings, "1 2 3 444 5 6 7 8");
+                Assert.True(Ui.Pump(() => Ui.Text(dlg, "tbRawCounts") == "444"));
+                Ui.Click(dlg, "btSetMinimum");
+                Assert.Equal("444", Ui.Text(dlg, "tbMinCounts"));
+            }
+        }
+
+        [Fact]
+        public void OneRangeApplyIsKeptForThatChannelOnly()
+        {
+            using (MainForm main = Ui.Start())
+            {
+                BigCalibrate cal = Open(main);
+                Calib1Range dlg = Dialog<Calib1Range>(cal, "bt1Range1");
+                string output = Ui.Text(dlg, "tbOutput");
+                Ui.Type(dlg, "tbMaxCounts", "900");
+                Ui.Tick(dlg, "ckReverse", true);
+                Ui.Click(dlg, "btApply");
+                Ui.Served();
+                dlg.Close();
+
+                dlg = Dialog<Calib1Range>(cal, "bt1Range1");
+                Assert.Equal("0 20 900 100", Settings(dlg, OneRange));
+                Assert.True(Ui.Get<CheckBox>(dlg, "ckReverse").Checked);
+                Assert.NotEqual(output, Ui.Text(dlg, "tbOutput"));
+                dlg.Close();
+
+                dlg = Dialog<Calib1Range>(cal, "bt1Range2");
+                Assert.Equal("0 20 1023 200", Settings(dlg, OneRange));
+            }
+        }
+
+        [Fact]
+        public void OneRangeApplyOfABoxThatIsNotANumberShowsAMessageAndSendsNothing()
+        {
+            using (MainForm main = Ui.Start())
+            {
+                Calib1Range dlg = Dialog<Calib1Range>(Open(main), "bt1Range5");
+                Ui.Type(dlg, "tbMaxCounts", "max");
+                Assert.Equal("Minimum, Dead Band Top and Maximum Counts must be numbers", Ui.MessageOf(dlg, "btApply"));
+                Assert.Equal(0, StickData.Get().trigger);
+            }
+        }
     }
 }

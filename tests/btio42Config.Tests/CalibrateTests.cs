@@ -171,5 +171,40 @@ namespace btio42Config.Tests
                 Assert.Equal(0, StickData.Get().trigger);
             }
         }
+
+        static readonly string[] CenterZero = { "tbMinCounts", "tbDBBottomCounts", "tbDBTopCounts", "tbMaxCounts", "tbRawCounts" };
+
+        [Fact]
+        public void CenterZeroShowsTheChannelsStoredSettings()
+        {
+            using (MainForm main = Ui.Start())
+            {
+                CalibCenterZero dlg = Dialog<CalibCenterZero>(Open(main), "btCZero6");
+                Assert.Equal("0 0 20 1023 600", Settings(dlg, CenterZero));
+            }
+        }
+
+        [Fact]
+        public void CenterZeroApplyIsKeptWithBothDeadBandEnds()
+        {
+            using (MainForm main = Ui.Start())
+            {
+                BigCalibrate cal = Open(main);
+                CalibCenterZero dlg = Dialog<CalibCenterZero>(cal, "btCZero5");
+                Ui.Type(dlg, "tbDBBottomCounts", "450");
+                Ui.Type(dlg, "tbDBTopCounts", "550");
+                Ui.Click(dlg, "btApply");
+                Ui.Served();
+                dlg.Close();
+
+                dlg = Dialog<CalibCenterZero>(cal, "btCZero5");
+                Assert.Equal("0 450 550 1023 500", Settings(dlg, CenterZero));
+                Assert.Equal("512", Ui.Text(dlg, "tbOutput")); // in the dead band: the centre
+                dlg.Close();
+
+                Calib1Range range = Dialog<Calib1Range>(cal, "bt1Range5");
+                Assert.Equal("550", Ui.Text(range, "tbDBTopCounts"));
+            }
+        }
     }
 }

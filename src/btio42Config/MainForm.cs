@@ -589,9 +589,7 @@ namespace btio42Config
                         sdata.c_dbHigh = bytes2int(i + 10);
                         sdata.c_maximum = bytes2int(i + 12);
                         sdata.c_flags = i[14];
-                        sdata.c_raw = bytes2int(i + 2);
-                        sdata.c_scale = bytes2int(i + 4);
-                        break;
+                        goto case 0x24;
                     case 0x24:
                         sdata.c_raw = bytes2int(i + 2);
                         sdata.c_scale = bytes2int(i + 4);

@@ -30,7 +30,8 @@ namespace btio42Config.Tests
         [Fact]
         public void TypedHexFileIsProgrammedAndTheBarReachesItsEnd()
         {
-            string[] records = { Records(1)[0], ":10001000000102030405060708090A0B0C0D0E0F68", ":00000001FF" };
+            // The first record is longer than one report holds, so it goes in two pieces.
+            string[] records = { ":20000000" + new string('5', 64) + "C0", ":10002000000102030405060708090A0B0C0D0E0F58", ":00000001FF" };
             File.WriteAllLines(hex, records);
             using (MainForm main = Ui.Start())
             {

@@ -507,8 +507,8 @@ namespace btio42Config
 
         /// <summary>
         /// The one place that talks to the board: whenever a form sets sdata.trigger while the board
-        /// is attached, sdata.userState is sent as the board's command, the reply fills sdata, then
-        /// trigger is cleared and done set.
+        /// is attached, the request is taken (userState read, trigger cleared), userState is sent as
+        /// the board's command, the reply fills sdata, then done is set.
         /// </summary>
         private void ReadWriteThread_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -521,8 +521,10 @@ namespace btio42Config
                     Thread.Sleep(1);
                     continue;
                 }
-                ServeRequest(sdata.userState, outReport, inReport);
+                // Taken before it is served, so a request raised meanwhile stays raised and is served next.
+                int command = sdata.userState;
                 sdata.trigger = 0;
+                ServeRequest(command, outReport, inReport);
                 sdata.done = 1;
             }
         } // ReadWriteThread_DoWork()

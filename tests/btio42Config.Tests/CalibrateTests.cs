@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -44,7 +45,6 @@ namespace btio42Config.Tests
                 Assert.True(Ui.Pump(() => Analog(cal) == "1 2 3 4 5 6 7 8"));
 
                 Ui.Tick(cal, "cbBigRun", false);
-                Ui.Served();
                 File.WriteAllText(readings, "9 9 9 9 9 9 9 9");
                 Assert.False(Ui.Pump(() => Analog(cal) != "1 2 3 4 5 6 7 8", 0.3));
             }
@@ -71,13 +71,48 @@ namespace btio42Config.Tests
                 BigCalibrate cal = Open(main);
                 Ui.Type(cal, "tbBlight", "55");
                 Ui.Tick(cal, "cbScanMode", true);
-                Ui.Click(cal, "BT_APPLY");
-                Ui.Served();
+                Ui.ClickServed(cal, "BT_APPLY");
                 Ui.Type(cal, "tbBlight", "12");
                 Ui.Tick(cal, "cbScanMode", false);
                 Ui.Click(cal, "BT_GET_PARAMS");
                 Assert.True(Ui.Pump(() => Ui.Text(cal, "tbBlight") == "55"));
                 Assert.True(Ui.Get<CheckBox>(cal, "cbScanMode").Checked);
+            }
+        }
+
+        /// <summary>Ticks Run, lets it poll, and returns while a reading is in flight, so that a click lands during it.</summary>
+        static void WhilePolling(BigCalibrate cal)
+        {
+            StickData sdata = StickData.Get();
+            Ui.Tick(cal, "cbBigRun", true);
+            Assert.True(Ui.Pump(() => Analog(cal) == "100 200 300 400 500 600 700 800"));
+            DateTime end = DateTime.Now.AddSeconds(5);
+            while (sdata.trigger != 0 && DateTime.Now < end) Application.DoEvents();
+            while (sdata.trigger == 0 && DateTime.Now < end) Application.DoEvents(); // a tick raises the next reading
+            Thread.Sleep(1); // the worker takes it within 1 ms, and the board answers in 1 ms
+        }
+
+        [Fact]
+        public void GetAndApplyParameterWhileRunIsPollingAreServed()
+        {
+            using (MainForm main = Ui.Start())
+            {
+                BigCalibrate cal = Open(main);
+                for (int i = 0; i < 3; i++) // a click lost to the reading in flight shows within a few
+                {
+                    WhilePolling(cal);
+                    Ui.Type(cal, "tbBlight", "");
+                    Ui.Click(cal, "BT_GET_PARAMS");
+                    Assert.True(Ui.Pump(() => Ui.Text(cal, "tbBlight") != "", 0.5), "Get Parameter was lost");
+
+                    WhilePolling(cal);
+                    Ui.Type(cal, "tbBlight", (60 + i).ToString());
+                    Ui.ClickServed(cal, "BT_APPLY");
+                    Ui.Type(cal, "tbBlight", "");
+                    Ui.Click(cal, "BT_GET_PARAMS");
+                    Assert.True(Ui.Pump(() => Ui.Text(cal, "tbBlight") != ""));
+                    Assert.Equal((60 + i).ToString(), Ui.Text(cal, "tbBlight"));
+                }
             }
         }
 
@@ -145,8 +180,7 @@ namespace btio42Config.Tests
                 string output = Ui.Text(dlg, "tbOutput");
                 Ui.Type(dlg, "tbMaxCounts", "900");
                 Ui.Tick(dlg, "ckReverse", true);
-                Ui.Click(dlg, "btApply");
-                Ui.Served();
+                Ui.ClickServed(dlg, "btApply");
                 dlg.Close();
 
                 dlg = Dialog<Calib1Range>(cal, "bt1Range1");
@@ -193,8 +227,7 @@ namespace btio42Config.Tests
                 CalibCenterZero dlg = Dialog<CalibCenterZero>(cal, "btCZero5");
                 Ui.Type(dlg, "tbDBBottomCounts", "450");
                 Ui.Type(dlg, "tbDBTopCounts", "550");
-                Ui.Click(dlg, "btApply");
-                Ui.Served();
+                Ui.ClickServed(dlg, "btApply");
                 dlg.Close();
 
                 dlg = Dialog<CalibCenterZero>(cal, "btCZero5");

@@ -36,8 +36,7 @@ namespace btio42Config.Tests
             using (MainForm main = Ui.Start())
             {
                 Ui.Type(main, "tbFileToDL", hex);
-                Ui.Click(main, "butErase");
-                Ui.Served();
+                Ui.ClickServed(main, "butErase");
                 Assert.Equal(records, File.ReadAllLines(flash));
                 ProgressBar bar = Ui.Get<ProgressBar>(main, "progressFW");
                 Assert.True(Ui.Pump(() => bar.Value == bar.Maximum));
@@ -66,8 +65,7 @@ namespace btio42Config.Tests
                 Ui.Type(main, "tbFileToDL", hex);
                 Ui.Click(main, "butErase");
                 Assert.True(Ui.Pump(() => main.gbProgress > 200));
-                Ui.Click(main, "butAbortUpdate");
-                Ui.Served();
+                Ui.ClickServed(main, "butAbortUpdate");
                 int programmed = File.ReadAllLines(flash).Length;
                 Assert.InRange(programmed, 1, 1999);
                 ProgressBar bar = Ui.Get<ProgressBar>(main, "progressFW");

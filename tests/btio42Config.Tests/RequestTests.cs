@@ -11,8 +11,7 @@ namespace btio42Config.Tests
             using (MainForm main = Ui.Start())
             {
                 Ui.Type(main, "tbIdentString", "Left Stick");
-                Ui.Click(main, "butSetIdentification");
-                Ui.Served();
+                Ui.ClickServed(main, "butSetIdentification");
                 Ui.Type(main, "tbIdentString", "something else");
                 Ui.Click(main, "btReadParams");
                 Assert.True(Ui.Pump(() => Ui.Text(main, "tbIdentString") == "Left Stick"));
@@ -25,8 +24,7 @@ namespace btio42Config.Tests
             using (MainForm main = Ui.Start())
             {
                 Ui.Get<RadioButton>(main, "rbGamePort").Checked = true;
-                Ui.Click(main, "btSaveAppType");
-                Ui.Served();
+                Ui.ClickServed(main, "btSaveAppType");
                 Ui.Get<RadioButton>(main, "rbCustomHID").Checked = true;
                 Ui.Click(main, "btReadParams");
                 Assert.True(Ui.Pump(() => Ui.Get<RadioButton>(main, "rbGamePort").Checked));
@@ -39,8 +37,7 @@ namespace btio42Config.Tests
             using (MainForm main = Ui.Start())
             {
                 Ui.Type(main, "tbNewPID", "3000");
-                Ui.Click(main, "butSetPID");
-                Ui.Served();
+                Ui.ClickServed(main, "butSetPID");
                 Ui.Click(main, "btRetry");
                 Assert.Equal(0, main.AttachedState);
                 Ui.Type(main, "tbPresentPID", "3000");
@@ -48,8 +45,7 @@ namespace btio42Config.Tests
                 Assert.Equal(1, main.AttachedState);
 
                 Ui.Type(main, "tbNewPID", "2928"); // back as it was for the other tests
-                Ui.Click(main, "butSetPID");
-                Ui.Served();
+                Ui.ClickServed(main, "butSetPID");
             }
         }
 

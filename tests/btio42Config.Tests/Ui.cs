@@ -75,10 +75,13 @@ namespace btio42Config.Tests
             return shown;
         }
 
-        /// <summary>Waits until the worker has served the request that a click raised.</summary>
-        public static void Served()
+        /// <summary>Clicks the button and waits until the worker has served the request that it raised.</summary>
+        public static void ClickServed(Form form, string button)
         {
-            Assert.True(Pump(() => StickData.Get().trigger == 0), "the request was not served");
+            StickData sdata = StickData.Get();
+            sdata.done = 0;
+            Click(form, button);
+            Assert.True(Pump(() => sdata.trigger == 0 && sdata.done == 1), "the request was not served");
         }
 
         /// <summary>The newest window of that type that a click on the owner opened.</summary>

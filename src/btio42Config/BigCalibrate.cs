@@ -224,8 +224,11 @@ namespace btio42Config
 
         private void BigCalibrate_Activated(object sender, EventArgs e)
         {
-            // FormsState is 1 only while this window is active.
+            // FormsState is 1 only while this window is active. Polling, stopped when the window
+            // was left, starts again if Run is still ticked.
             sdata.FormsState = 1;
+            if (cbBigRun.Checked)
+                running = 1;
             
         }
 

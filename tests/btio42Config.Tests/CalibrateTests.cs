@@ -41,6 +41,10 @@ namespace btio42Config.Tests
                 BigCalibrate cal = Open(main);
                 Ui.Tick(cal, "cbBigRun", true);
                 Assert.True(Ui.Pump(() => Analog(cal) == "100 200 300 400 500 600 700 800"));
+                // Leaving the window and coming back with Run still ticked goes on polling. With no
+                // window manager here, the form is told of both as it would be by one.
+                Ui.Raise(cal, "OnDeactivate");
+                Ui.Raise(cal, "OnActivated");
                 File.WriteAllText(readings, "1 2 3 4 5 6 7 8");
                 Assert.True(Ui.Pump(() => Analog(cal) == "1 2 3 4 5 6 7 8"));
 

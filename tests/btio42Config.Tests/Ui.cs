@@ -84,6 +84,12 @@ namespace btio42Config.Tests
             Assert.True(Pump(() => sdata.trigger == 0 && sdata.done == 1), "the request was not served");
         }
 
+        /// <summary>Calls the form's protected On... method, which raises the event of that name.</summary>
+        public static void Raise(Form form, string method)
+        {
+            typeof(Form).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { EventArgs.Empty });
+        }
+
         /// <summary>The newest window of that type that a click on the owner opened.</summary>
         public static T Owned<T>(Form owner) where T : Form
         {

@@ -787,8 +787,12 @@ namespace btio42Config
             }
             else
             {
-                // All we can do is check the extension
-                if (fileToDL[len - 4] == '.')
+                // The extension needs its dot, and the file must be there to take its length.
+                if (fileToDL[len - 4] != '.')
+                    MessageBox.Show("HEX Firmware file must be specified");
+                else if (!File.Exists(fileToDL))
+                    MessageBox.Show("HEX Firmware file not found: " + fileToDL);
+                else
                 {
                     FileInfo flen = new FileInfo(fileToDL);
                     long lgth = flen.Length;

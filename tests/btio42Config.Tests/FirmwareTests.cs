@@ -51,6 +51,8 @@ namespace btio42Config.Tests
             {
                 Ui.Type(main, "tbFileToDL", flash);
                 Assert.Equal("HEX Firmware file must be specified", Ui.MessageOf(main, "butErase"));
+                Ui.Type(main, "tbFileToDL", hex);
+                Assert.Equal("HEX Firmware file not found: " + hex, Ui.MessageOf(main, "butErase"));
                 Assert.Equal(0, StickData.Get().trigger);
                 Assert.Equal("programmed before\n", File.ReadAllText(flash));
             }

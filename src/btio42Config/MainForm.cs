@@ -866,10 +866,12 @@ namespace btio42Config
             {
                 if (openFileDialog1.ShowDialog() == DialogResult.OK) // OK button was pressed.
                 {
-                    // OpenFile opens a stream that is never closed here; only the file name is
-                    // kept, for later use by OpenRecords.
-                    if (openFileDialog1.OpenFile() != null) // good file
+                    // The stream only shows the file can be opened, and is closed at once; only
+                    // the file name is kept, for later use by OpenRecords.
+                    Stream hexFile = openFileDialog1.OpenFile();
+                    if (hexFile != null) // good file
                     {
+                        hexFile.Close();
                         fileName = openFileDialog1.FileName;
                         tbFileToDL.Text = openFileDialog1.FileName;
                     }

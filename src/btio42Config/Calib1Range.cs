@@ -346,15 +346,23 @@ namespace btio42Config
 
                         int  outv= sdata.c_scale;
                         tbOutput.Text = outv.ToString();
-                        // Flag bits only ever tick the boxes, never untick them, so a box already
-                        // ticked stays ticked even when its bit is clear.
+                        // Each box follows its flag bit, so one ticked before the reply is unticked
+                        // when its bit is clear.
                         if ((sdata.c_flags & 1) != 0)
                         {
                             this.ckRaw.Checked = true;
                         }
+                        else
+                        {
+                            this.ckRaw.Checked = false;
+                        }
                         if ((sdata.c_flags & 8) != 0)
                         {
                             this.ckReverse.Checked = true;
+                        }
+                        else
+                        {
+                            this.ckReverse.Checked = false;
                         }
                       // The loaded settings are shown only once; the live loop below refreshes the
                       // raw and output boxes alone.

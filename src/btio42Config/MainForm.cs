@@ -917,8 +917,8 @@ namespace btio42Config
 
         private void btReadParams_Click(object sender, EventArgs e)
         {
-            sdata.trigger = 1;
             sdata.userState = 12;
+            sdata.trigger = 1;
         } // btReadParams_Click()
 
         private void tbNewPID_Leave(object sender, EventArgs e)

@@ -44,7 +44,7 @@ namespace btio42Config.Tests
         }
 
         [Fact]
-        public void NameNotEndingInHexShowsAMessageAndSendsNothing()
+        public void NameNotEndingInHexOrMissingFileShowsAMessageAndSendsNothing()
         {
             File.WriteAllText(flash, "programmed before\n");
             using (MainForm main = Ui.Start())

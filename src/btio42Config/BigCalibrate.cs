@@ -28,23 +28,14 @@ namespace btio42Config
             // runs on every tick, even when polling is off.
             if (running != 0)
             {
-                int w;
-                w = sdata.wAnalog1;
-                tbAna1.Text = w.ToString();
-                w = sdata.wAnalog2;
-                tbAna2.Text = w.ToString();
-                w = sdata.wAnalog3;
-                tbAna3.Text = w.ToString();
-                w = sdata.wAnalog4;
-                tbAna4.Text = w.ToString();
-                w = sdata.wAnalog5;
-                tbAna5.Text = w.ToString();
-                w = sdata.wAnalog6;
-                tbAna6.Text = w.ToString();
-                w = sdata.wAnalog7;
-                tbAna7.Text = w.ToString();
-                w = sdata.wAnalog8;
-                tbAna8.Text = w.ToString();
+                tbAna1.Text = sdata.wAnalog1.ToString();
+                tbAna2.Text = sdata.wAnalog2.ToString();
+                tbAna3.Text = sdata.wAnalog3.ToString();
+                tbAna4.Text = sdata.wAnalog4.ToString();
+                tbAna5.Text = sdata.wAnalog5.ToString();
+                tbAna6.Text = sdata.wAnalog6.ToString();
+                tbAna7.Text = sdata.wAnalog7.ToString();
+                tbAna8.Text = sdata.wAnalog8.ToString();
 
                 // The request is re-armed after each display pass, so readings keep arriving for
                 // as long as running stays set.
@@ -54,21 +45,17 @@ namespace btio42Config
                     sdata.trigger = 1;
                 }
             }
-            StickData ss = sdata;
             // updateParams is set outside this form. Clearing it at the end makes each reply fill
             // the fields only once, so the user can edit them afterwards.
-            if (ss.updateParams != 0)
+            if (sdata.updateParams != 0)
             {
-                int w;
-                w = ss.blightVal;
-                this.tbBlight.Text = w.ToString();
+                this.tbBlight.Text = sdata.blightVal.ToString();
 
-                w = ss.firmwareVersion;
                 // The number is appended as text, so a firmwareVersion of 5 shows as "2.05".
-                this.tbFirmwareVersion.Text = "2.0" + w.ToString();
+                this.tbFirmwareVersion.Text = "2.0" + sdata.firmwareVersion.ToString();
 
                 // Only bit 0 of appFlags drives the Scan Mode box.
-                if ( (ss.appFlags & 0x01) != 0)
+                if ( (sdata.appFlags & 0x01) != 0)
                 {
                     cbScanMode.Checked = true;
                 }
@@ -77,7 +64,7 @@ namespace btio42Config
                     cbScanMode.Checked = false;
                 }
 
-                ss.updateParams = 0;
+                sdata.updateParams = 0;
 
 
             }

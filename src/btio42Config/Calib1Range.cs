@@ -321,31 +321,22 @@ namespace btio42Config
                 // form never leaves this state.
                 case 1://wait for trigger
                     {
-                        StickData s_shared = sdata;
-                        if (s_shared.done != 0)
+                        if (sdata.done != 0)
                         {
                             localState = 2;
                             // Cleared here as well so the next request starts from zero.
-                            s_shared.done = 0;
-                        }
-                        else
-                        {
+                            sdata.done = 0;
                         }
                     }
                     break;
                 case 2:
                     {
-                        int rawv = sdata.c_raw;
-                        tbRawCounts.Text = rawv.ToString();
-                        int dbt = sdata.c_dbHigh;
-                        tbDBTopCounts.Text = dbt.ToString();
-                        int mint = sdata.c_minimum;
-                        tbMinCounts.Text = mint.ToString();
-                        int maxt = sdata.c_maximum;
-                        tbMaxCounts.Text = maxt.ToString();
+                        tbRawCounts.Text = sdata.c_raw.ToString();
+                        tbDBTopCounts.Text = sdata.c_dbHigh.ToString();
+                        tbMinCounts.Text = sdata.c_minimum.ToString();
+                        tbMaxCounts.Text = sdata.c_maximum.ToString();
 
-                        int  outv= sdata.c_scale;
-                        tbOutput.Text = outv.ToString();
+                        tbOutput.Text = sdata.c_scale.ToString();
                         // Each box follows its flag bit, so one ticked before the reply is unticked
                         // when its bit is clear.
                         if ((sdata.c_flags & 1) != 0)
@@ -376,9 +367,6 @@ namespace btio42Config
                     {
                         localState = 4;
                     }
-                    else
-                    {
-                    }
                     break;
                 case 4://sending out the command.
                     // Uses a different userState from the read in state 0 and shows only c_raw and
@@ -393,24 +381,18 @@ namespace btio42Config
 
                 case 5://wait for trigger
                     {
-                        StickData s_shared = sdata;
-                        if (s_shared.done != 0)
+                        if (sdata.done != 0)
                         {
                             localState = 6;
-                            s_shared.done = 0;
-                        }
-                        else
-                        {
+                            sdata.done = 0;
                         }
                     }
                     break;
                 case 6:
                     {
-                        int rawv = sdata.c_raw;
-                        tbRawCounts.Text = rawv.ToString();
+                        tbRawCounts.Text = sdata.c_raw.ToString();
 
-                        int outv = sdata.c_scale;
-                        tbOutput.Text = outv.ToString();
+                        tbOutput.Text = sdata.c_scale.ToString();
                      }
                     // Goes back to 3, not 4, so a request is only sent again while Run is still
                     // checked.

@@ -666,8 +666,7 @@ namespace btio42Config
                 if (gbFirst != 0)
                 {
                     tbIdentString.Text = sdata.identString;
-                    int usbMode = sdata.usbMode;
-                    switch (usbMode)
+                    switch (sdata.usbMode)
                     {
                         // usbMode 0, 1 and 2 match gbValToStick in btSaveAppType_Click; any other
                         // value leaves all mode buttons as they are.
@@ -772,8 +771,7 @@ namespace btio42Config
                 res = false;
             else
             {
-                int xlen = len - 1;
-                if ((fileToDL[xlen] != 'x' && fileToDL[xlen] != 'X') ||
+                if ((fileToDL[len - 1] != 'x' && fileToDL[len - 1] != 'X') ||
                     (fileToDL[len - 2] != 'e' && fileToDL[len - 2] != 'E') ||
                     (fileToDL[len - 3] != 'h' && fileToDL[len - 3] != 'H'))
                     res = false;
@@ -795,10 +793,9 @@ namespace btio42Config
                 else
                 {
                     FileInfo flen = new FileInfo(fileToDL);
-                    long lgth = flen.Length;
                     // The file length becomes the progress maximum; a file over 2 GB would
                     // overflow the cast to int.
-                    int ilgth = (int)lgth;
+                    int ilgth = (int)flen.Length;
                     progLength = ilgth;
                     fileName = fileToDL;
                     progressFW.Maximum = ilgth;

@@ -455,14 +455,14 @@ namespace btio42Config
                             // The error code must be read straight after CreateFileW, before any
                             // other call can overwrite it; a zero here is taken as success for the
                             // write handle.
-                            uint x1 = (uint)Marshal.GetLastWin32Error();
+                            uint writeError = (uint)Marshal.GetLastWin32Error();
 
                             // Can connect to second endpoint
                             myDeviceObject2 = CreateFileW((char*)(pchar + 4), 0x80000000, FILE_SHARE_READ | FILE_SHARE_WRITE, IntPtr.Zero, OPEN_EXISTING, 0, IntPtr.Zero);
-                            uint x2 = (uint)Marshal.GetLastWin32Error();
+                            uint readError = (uint)Marshal.GetLastWin32Error();
 
                             // USB Can connect to both endpoints
-                            if (x1 == 0 && x2 == 0)
+                            if (writeError == 0 && readError == 0)
                             {
                                 AttachedState = 1;
                                 gbUSB = 0;
@@ -474,11 +474,11 @@ namespace btio42Config
                                 // reports as not detected, because gbUSB is 1.
                                 AttachedState = 0;
                                 gbUSB = 1; // We are in boot mode
-                                if (x1 == 0)
+                                if (writeError == 0)
                                 {
                                     CloseHandle(myDeviceObject);
                                 }
-                                if (x2 == 0)
+                                if (readError == 0)
                                 {
                                     CloseHandle(myDeviceObject2);
                                 }
